@@ -39,7 +39,7 @@ public class csBlock : MonoBehaviour
         // Waits one frame so the game mode is already set before the loop checks it.
         yield return new WaitForEndOfFrame();
         // The loop only runs in these three modes; in any other mode the block is never hidden.
-        while (csGameManager.Inst.mode == csGameManager.MODE.RUSH ||
+        while (csGameManager.Inst.mode == csGameManager.MODE.JUMP ||
             csGameManager.Inst.mode == csGameManager.MODE.ZIGZAG || 
             csGameManager.Inst.mode == csGameManager.MODE.MEMORY)
         {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Scene-wide controller for one run: spawns the saved cat, forwards block creation, input and game
@@ -419,7 +420,7 @@ public class csGameManager : MonoBehaviour {
 		if (csData.Inst.Gem >= csData.Inst.PrizePrice)
 			prizeToGoLbl.text = Linguist.Inst.GetString(StringUID.GACHA);
 		else
-			prizeToGoLbl.text = (MyLanguage.Language)Linguist.Inst.currentLanguage == MyLanguage.Language.ENGLISH ? csData.Inst.Gem.ToString()+"/"+csData.Inst.PrizePrice.ToString()+" to Gacha" : "뽑기까지 "+csData.Inst.Gem.ToString()+"/"+csData.Inst.PrizePrice.ToString();
+			prizeToGoLbl.text = Linguist.Inst.currentLanguage == LanguageUID.ENGLISH ? csData.Inst.Gem.ToString()+"/"+csData.Inst.PrizePrice.ToString()+" to Gacha" : "뽑기까지 "+csData.Inst.Gem.ToString()+"/"+csData.Inst.PrizePrice.ToString();
 	}
 	
 	/// <summary>
