@@ -2,6 +2,7 @@
 // active state and components, Instantiate, Find and SendMessage.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -71,6 +72,8 @@ namespace UnityEngine
 		}
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+
+		public static T[] FindObjectsOfType<T>() where T : Object { return Player.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<T>().ToArray(); }
 
 		public static void DontDestroyOnLoad(Object target) { ((GameObject)target).keep = true; }
 
