@@ -32,6 +32,7 @@ public static class Scene
 		memory.AddComponent<csBlock>();
 		GameObject hud = Make("HUD");
 		hud.AddComponent<UILabel>();
+		hud.AddComponent<csGem>();
 		hud.AddComponent<csHUD>();
 		GameObject particle = Make("SummonParticle");
 		particle.AddComponent<ParticleSystem>();

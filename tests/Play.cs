@@ -11,12 +11,14 @@ using Xunit;
 /// </summary>
 static class Play
 {
+	static int starts;
+
 	/// <summary>
 	/// A fresh prefs file holding the saved data given as "KEY=VALUE KEY=VALUE", and a seeded Random.
 	/// </summary>
 	public static csGameManager Start(string prefs = "", int seed = 1, SystemLanguage language = SystemLanguage.English)
 	{
-		string path = Path.GetTempFileName();
+		string path = Path.Combine(AppContext.BaseDirectory, "prefs" + ++starts + ".txt");
 		File.WriteAllText(path, prefs.Replace('=', '\t').Replace(' ', '\n'));
 		Environment.SetEnvironmentVariable("PREFS_FILE", path);
 		Application.systemLanguage = language;

@@ -76,8 +76,6 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>() where T : Object { return Player.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<T>().ToArray(); }
 
 		public static void DontDestroyOnLoad(Object target) { ((GameObject)target).keep = true; }
-
-		public static void Destroy(Object obj) { Player.Remove(((GameObject)obj), true); }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
