@@ -80,6 +80,25 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void AnInterstitialShowsOnlyWithANetworkAndAtMostEvery180Seconds()
+	{
+		csGameManager mng = Play.Start();
+		Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+		Play.Run("wait 181", "press TapToStart");
+		Play.Run(Play.Tap(mng, false), "wait 2");
+		float shown = csData.Inst.adTime;
+		Assert.InRange(shown, 181, 185);
+		foreach (NetworkReachability network in new[] { NetworkReachability.ReachableViaLocalAreaNetwork, NetworkReachability.NotReachable })
+		{
+			Application.internetReachability = network;
+			Play.Run("key escape", network == NetworkReachability.NotReachable ? "wait 181" : "wait 0", "press TapToStart");
+			Play.Run(Play.Tap(csGameManager.Inst, false), "wait 2");
+			Assert.Equal(shown, csData.Inst.adTime);
+			Assert.Equal(csGameManager.UI_STATE.END, csGameManager.Inst.uiState);
+		}
+	}
+
+	[Fact]
 	public void SummonIsRefusedUnderAHundredGems()
 	{
 		csGameManager mng = Play.Start("GEM=99 INITIALIZE=2 RATE=True");
