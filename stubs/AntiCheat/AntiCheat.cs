@@ -56,8 +56,10 @@ namespace CodeStage.AntiCheat.Storage
 		static void Put(string key, string value)
 		{
 			Values[key] = value;
-			File.WriteAllLines(loadedPath, values.Select(p => p.Key + "\t" + p.Value));
+			Save();
 		}
+
+		static void Save() { File.WriteAllLines(loadedPath, values.Select(p => p.Key + "\t" + p.Value)); }
 
 		static string Get(string key) { return Values.TryGetValue(key, out string value) ? value : null; }
 
@@ -74,7 +76,7 @@ namespace CodeStage.AntiCheat.Storage
 		public static void DeleteKey(string key)
 		{
 			Values.Remove(key);
-			File.WriteAllLines(loadedPath, values.Select(p => p.Key + "\t" + p.Value));
+			Save();
 		}
 	}
 }
