@@ -61,19 +61,13 @@ namespace UnityEngine
 			return go;
 		}
 
-		public static Object FindObjectOfType(Type type)
-		{
-			foreach (GameObject go in Player.objects)
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (type.IsInstanceOfType(c))
-							return c;
-			return null;
-		}
+		static IEnumerable<Component> ActiveComponents() { return Player.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components); }
+
+		public static Object FindObjectOfType(Type type) { return ActiveComponents().FirstOrDefault(type.IsInstanceOfType); }
 
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
-		public static T[] FindObjectsOfType<T>() where T : Object { return Player.objects.Where(go => go.activeInHierarchy).SelectMany(go => go.components).OfType<T>().ToArray(); }
+		public static T[] FindObjectsOfType<T>() where T : Object { return ActiveComponents().OfType<T>().ToArray(); }
 
 		public static void DontDestroyOnLoad(Object target) { ((GameObject)target).keep = true; }
 	}
