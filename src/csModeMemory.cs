@@ -50,6 +50,7 @@ public class csModeMemory : MonoBehaviour {
 
 		Transform tf = csObjectPool.Inst.GetMemory(); 
 		tf.position = Vector3.zero;
+		structVec = Vector3.zero;
 
 		consecutiveLeft = 3;
 		consecutiveRight = 3;		

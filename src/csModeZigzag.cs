@@ -25,6 +25,7 @@ public class csModeZigzag : MonoBehaviour {
 		Transform tf = csObjectPool.Inst.GetBlock();
 		
 		tf.position = Vector3.zero;
+		structVec = Vector3.zero;
 		
 		csGameManager.Inst.Height = 1;
 		csGameManager.Inst.Row = 1;
