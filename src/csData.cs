@@ -120,7 +120,7 @@ public class csData : MonoBehaviour
                 gem = gem + 100;
         }
         gem = gem + 7;
-        Set(csWords.GEM, (int)gem);
+        Set(csWords.GEM, gem);
         // Selects character 0 after the refund.
         Set(csWords.LAST_CHAR, 0);
     }

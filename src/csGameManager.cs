@@ -109,7 +109,7 @@ public class csGameManager : MonoBehaviour {
 		sfxSc = GetComponent<csSoundManager>();
 		guageSc = GetComponent<csGaugeManager>();
 		
-		lastID = (ObscuredInt)csData.Inst.GetInt(csWords.LAST_CHAR);
+		lastID = csData.Inst.GetInt(csWords.LAST_CHAR);
 		
 		// The prefab path is built from the saved cat index, so "Cats/cat" plus each index must
 		// exist under Resources or the instantiated object is null.
@@ -208,9 +208,9 @@ public class csGameManager : MonoBehaviour {
 		
 		UIPanel panel = charaHolder.GetComponent<UIPanel>();
 		panel.baseClipRegion = new Vector4(0, 0, (csData.Inst.NumOfChara-1)*dist, 100);
-		panel.clipOffset = new Vector2((int)lastID*dist, 0);
+		panel.clipOffset = new Vector2(lastID*dist, 0);
 
-		charaHolder.localPosition = new Vector3((int)lastID*-dist, 0, -100);
+		charaHolder.localPosition = new Vector3(lastID*-dist, 0, -100);
 	}
 
 	public void GemUpdate()
@@ -429,7 +429,7 @@ public class csGameManager : MonoBehaviour {
 	/// </summary>
 	public void Go() //retry
 	{
-		csData.Inst.Set(csWords.LAST_CHAR, (int)lastID);
+		csData.Inst.Set(csWords.LAST_CHAR, lastID);
 		UnityEngine.SceneManagement.SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
 	}
 	

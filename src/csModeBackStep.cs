@@ -83,7 +83,7 @@ public class csModeBackStep : MonoBehaviour {
 
 		float rand = Random.Range(0f, 1f);
 
-		if(rand < (float)csData.gemChance) {
+		if(rand < csData.gemChance) {
 			csGameManager.Inst.LocInfoList.Add(1);
 
 			Transform Gem = csObjectPool.Inst.GetGem();

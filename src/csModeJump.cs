@@ -55,7 +55,7 @@ public class csModeJump : MonoBehaviour {
 		
 		rand = Random.Range(0f, 1f);
 		
-		if(rand < (float)csData.gemChance) {
+		if(rand < csData.gemChance) {
 			csGameManager.Inst.LocInfoList.Add(1);
 			
 			// The gem is placed one row ahead, at the updated height.

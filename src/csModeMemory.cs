@@ -144,7 +144,7 @@ public class csModeMemory : MonoBehaviour {
 
 		float rand = Random.Range(0f, 1f);
 		
-		if(rand < (float)csData.gemChance) {
+		if(rand < csData.gemChance) {
 			csGameManager.Inst.LocInfoList.Add(1);
 			b = csObjectPool.Inst.GetGem(); 
 			b.position = structVec;
