@@ -306,10 +306,7 @@ public class csGameManager : MonoBehaviour {
 	
 	void CamParentNull()
 	{
-		GameObject Camera = GameObject.FindWithTag("MainCamera");
-		Transform CamTrans = Camera.transform;
-			
-		CamTrans.parent = null;
+		GameObject.FindWithTag("MainCamera").transform.parent = null;
 	}
 	
 	public void ShopBtn()
@@ -558,8 +555,7 @@ public class csGameManager : MonoBehaviour {
 	
 	void Play(object obj)
 	{
-		GameObject qqq = obj as GameObject;
-		qqq.SetActive(false);
+		(obj as GameObject).SetActive(false);
 	}
 	
 	/// <summary>
@@ -593,7 +589,7 @@ public class csGameManager : MonoBehaviour {
 		Transform particleTf = csObjectPool.Inst.GetParticle(0);
 		particleTf.parent = mainCamera.transform;
 		particleTf.position = camCenter;
-		particleTf.localPosition = Vector3.forward*1;
+		particleTf.localPosition = Vector3.forward;
 		
 		particleTf.gameObject.SetActive(true);
 		
@@ -636,7 +632,7 @@ public class csGameManager : MonoBehaviour {
 		
 		catTf.parent = mainCamera.transform;
 		catTf.position = camCenter;
-		catTf.localPosition = Vector3.forward*1;
+		catTf.localPosition = Vector3.forward;
 		
 		catTf.gameObject.SetActive(true);
 		

@@ -60,13 +60,13 @@ public class csModeCircle : MonoBehaviour {
 					}
 					break;
 				case 1:
-					add = Vector3.right * -1;
+					add = Vector3.left;
 					break;
 				case 2:
 					add = Vector3.forward;
 					break;
 				case 3:
-					add = Vector3.forward * -1;
+					add = Vector3.back;
 					break;
 				}
 				tf.localPosition = add;

@@ -25,7 +25,7 @@ public class csModeMemory : MonoBehaviour {
 	{
 		// 16 entries give 9 - 16 = -7, and each memory block adds 1. This value is only read once
 		// section passes the array.
-		memoryThreshold = memoryThresholds.Length * -1 + 9;
+		memoryThreshold = 9 - memoryThresholds.Length;
 
 		GameObject tutorLabel = GameObject.Find("LeftHandTutorLabel");
 		UILabel leftHandTutor = tutorLabel.GetComponent<UILabel>();
