@@ -8,7 +8,7 @@ public class csBlock : MonoBehaviour
     private GameObject blockGo;
 
     private const string hidingStr = "Hiding";
-    private const string plarTagStr = "Player";
+    private const string playerTagStr = "Player";
 
 	/// <summary>
 	/// Caches the object and transform so the polling loop avoids looking them up repeatedly.
@@ -29,7 +29,7 @@ public class csBlock : MonoBehaviour
     {
         // Requires an object tagged Player in the scene; otherwise this throws when reading its
         // transform.
-        GameObject catGo = GameObject.FindWithTag(plarTagStr);
+        GameObject catGo = GameObject.FindWithTag(playerTagStr);
         catTf = catGo.transform;
 	}
 

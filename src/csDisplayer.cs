@@ -6,7 +6,7 @@ public class csDisplayer : MonoBehaviour
     private Transform rootTf;
     private csGameManager mngSc;
 
-    private const string dStr = "Detector";
+    private const string detectorStr = "Detector";
 
     void Awake()
     {
@@ -24,7 +24,7 @@ public class csDisplayer : MonoBehaviour
 
     void OnTriggerEnter(Collider col)
     {
-        if (col.tag.Equals(dStr))
+        if (col.tag.Equals(detectorStr))
         {
             // Scale rises from 540 to 720 while the detector overlaps, and this character's id is
             // passed on.
@@ -35,7 +35,7 @@ public class csDisplayer : MonoBehaviour
 
     void OnTriggerExit(Collider col)
     {
-        if (col.tag.Equals(dStr))
+        if (col.tag.Equals(detectorStr))
         {
             rootTf.localScale = Vector3.one * 540.0f;
         }

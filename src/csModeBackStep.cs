@@ -86,9 +86,9 @@ public class csModeBackStep : MonoBehaviour {
 		if(rand < csData.gemChance) {
 			csGameManager.Inst.LocInfoList.Add(1);
 
-			Transform Gem = csObjectPool.Inst.GetGem();
-			Gem.position = structVec;
-			GameObject go = Gem.gameObject;
+			Transform gemTf = csObjectPool.Inst.GetGem();
+			gemTf.position = structVec;
+			GameObject go = gemTf.gameObject;
 			go.SetActive(true);
 			csGameManager.Inst.GemList.Add(go);
 		}
