@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules, branches and error paths that the jobs rest on.
+/// The rules, branches and error paths that the game rests on.
 /// </summary>
 public class RuleTests
 {

@@ -3,9 +3,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of ../shared/JOBS.md, played through the example's scene as its commands play it.
+/// One test for each thing the game does, played through the example's scene as its commands play it.
 /// </summary>
-public class JobTests
+public class GameTests
 {
 	[Fact]
 	public void StartReadsSavedDataAndLaysOutTheScene()
